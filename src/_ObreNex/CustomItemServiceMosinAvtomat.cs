@@ -6,7 +6,6 @@ using SPTarkov.Server.Core.Models.Enums;
 using SPTarkov.Server.Core.Models.Spt.Mod;
 using SPTarkov.Server.Core.Models.Utils;
 using SPTarkov.Server.Core.Services.Mod;
-using SPTarkov.Server.Core.Utils.Json;
 
 namespace _ObreNex;
 

@@ -66,10 +66,10 @@ public class CustomItemServiceGP23(
                                     ]
                                 }
                             ],
-                            Required = false,
-                            MergeSlotWithChildren = false,
-                            Prototype = "55d4af244bdc2d962f8b4571"
-                        }
+                        },
+                        Required = false,
+                        MergeSlotWithChildren = false,
+                        Prototype = "55d4af244bdc2d962f8b4571"
                     }
                 ],
                 ConflictingItems = [],

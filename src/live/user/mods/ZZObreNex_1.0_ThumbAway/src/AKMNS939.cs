@@ -50,9 +50,9 @@ public class CustomItemServiceAKMNS939(
                                     }
                                 }
                             },
-                            Required = false,
-                            MergeSlotWithChildren = false
                         },
+                        Required = false,
+                        MergeSlotWithChildren = false,
                         Prototype = "55d4af244bdc2d962f8b4571"
                     }
                 },
@@ -133,9 +133,9 @@ public class CustomItemServiceAKMNS939SmallMag(
                                     }
                                 }
                             },
-                            Required = false,
-                            MergeSlotWithChildren = false
                         },
+                        Required = false,
+                        MergeSlotWithChildren = false,
                         Prototype = "5748538b2459770af276a261"
                     }
                 },
@@ -203,9 +203,9 @@ public class CustomItemServiceAKMNS939LargeMag(
                                     }
                                 }
                             },
-                            Required = false,
-                            MergeSlotWithChildren = false
                         },
+                        Required = false,
+                        MergeSlotWithChildren = false,
                         Prototype = "5748538b2459770af276a261"
                     }
                 },

@@ -58,9 +58,9 @@ public class CustomItemServiceToz545(
                                     }
                                 }
                             },
-                            Required = false,
-                            MergeSlotWithChildren = false
                         },
+                        Required = false,
+                        MergeSlotWithChildren = false,
                         Prototype = "55d4af244bdc2d962f8b4571"
                     }
                 },
@@ -160,9 +160,9 @@ public class CustomItemServiceToz545Mag(
                                     }
                                 }
                             },
-                            Required = false,
-                            MergeSlotWithChildren = false
                         },
+                        Required = false,
+                        MergeSlotWithChildren = false,
                         Prototype = "5748538b2459770af276a261"
                     }
                 }
