@@ -2,3 +2,5 @@
 namespace SPTarkov.Server.Core.Models.Utils;
 
 public interface ISptLogger<T>;
+
+public class SptLogger<T> : ISptLogger<T>;
