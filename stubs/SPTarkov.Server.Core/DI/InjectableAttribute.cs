@@ -7,8 +7,6 @@ public class InjectableAttribute(
     Type? typeOverride = null,
     int typePriority = int.MaxValue) : Attribute
 {
-    public InjectionType InjectionType { get; } = injectionType;
-
     public int TypePriority { get; set; } = typePriority;
 }
 

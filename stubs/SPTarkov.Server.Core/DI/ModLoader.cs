@@ -29,22 +29,14 @@ public static class ModLoader
             .Select(type => (Type: type, Injectable: type.GetCustomAttribute<InjectableAttribute>()))
             .Where(onLoad => onLoad.Injectable != null)
             .OrderBy(onLoad => onLoad.Injectable!.TypePriority)
+            .Select(onLoad => onLoad.Type)
             .ToList();
-        foreach (var (type, injectable) in onLoads)
-        {
-            services.Add(new ServiceDescriptor(type, type, injectable!.InjectionType switch
-            {
-                InjectionType.Singleton => ServiceLifetime.Singleton,
-                InjectionType.Transient => ServiceLifetime.Transient,
-                _ => ServiceLifetime.Scoped
-            }));
-        }
+        onLoads.ForEach(type => services.AddSingleton(type));
 
         await using var provider = services.BuildServiceProvider();
-        await using var scope = provider.CreateAsyncScope();
-        foreach (var (type, _) in onLoads)
+        foreach (var type in onLoads)
         {
-            await ((IOnLoad)scope.ServiceProvider.GetRequiredService(type)).OnLoad();
+            await ((IOnLoad)provider.GetRequiredService(type)).OnLoad();
         }
 
         return (database, database.Items.Values.Where(item => !atStart.Contains(item.Id)).ToList());
