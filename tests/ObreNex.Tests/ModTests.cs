@@ -75,5 +75,11 @@ public class ModTests
         var pmag = database.Items["698fce89403a9a71db04ed95"];
         Assert.Equal(30, pmag.Properties.Cartridges!.Single().MaxCount);
         Assert.Equal(nameof(ItemTpl.MAGAZINE_556X45_GEN_M3_WINDOW_30RND), pmag.Name);
+
+        // Each item is described as itself, and the TOZ-545 chambers every round that its magazine feeds.
+        Assert.Equal(added.Count, added.Select(item => database.Locales["en"][$"{item.Id} Description"]).Distinct().Count());
+        var tozChamber = database.Items["698a707869d65f535346e7a7"].Properties.Chambers!.Single().Properties!.Filters!.Single().Filter!;
+        var tozMagazine = database.Items["698a748269d65f535346e7a8"].Properties.Cartridges!.Single().Properties!.Filters!.Single().Filter!;
+        Assert.Superset(tozMagazine, tozChamber);
     }
 }

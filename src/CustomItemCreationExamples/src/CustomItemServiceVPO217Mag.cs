@@ -30,7 +30,7 @@ public class CustomItemServiceVPO217Mag(ISptLogger<CustomItemServiceVPO217Mag> l
                     {
                         Name = "VPO-217 7.62x39mm TKM 4-round magazine", //Here you can write the actual name of your item.
                         ShortName = "VPO-217 Mag", //Here you can write the short name of your item.
-                        Description = "A modified SA58 Magazine designed to hold and feed 32 cartridges of .357 Magnum into the Kel-Tec CFB Carbine."
+                        Description = "A modified VPO-215 Magazine designed to hold and feed 4 cartridges of 7.62x39mm into the VPO-217 Gornostay rifle."
                     }
                 }
             },

@@ -54,7 +54,7 @@ public class CustomItemServiceToz545(
                                     "56dff3afd2720bba668b4567", // Ammo 5.45x39mm BT
                                     "56dff421d2720b5f5a8b4567", // Ammo 5.45x39mm BP
                                     "56dff4a2d2720bbd668b456a", // Ammo 5.45x39mm 7N24
-                                    
+                                    "56dff4ecd2720b5f5a8b4568", // Ammo 5.45x39mm 7N1
                                     }
                                 }
                             },
