@@ -11,7 +11,7 @@ using SPTarkov.Server.Core.Models.Enums;
 
 namespace _ObreNex;
 
-[Injectable(InjectionType.Scoped, null, 2147483647, TypePriority = 400001)]
+[Injectable(InjectionType.Scoped, null, int.MaxValue, TypePriority = 400001)]
 public class CustomItemServiceCFB357(
     ISptLogger<CustomItemServiceCFB357> logger,
     CustomItemService customItemService) : IOnLoad

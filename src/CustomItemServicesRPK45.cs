@@ -11,7 +11,7 @@ using SPTarkov.Server.Core.Models.Enums;
 
 namespace _ObreNex;
 
-[Injectable(InjectionType.Scoped, null, 2147483647, TypePriority = 400001)]
+[Injectable(InjectionType.Scoped, null, int.MaxValue, TypePriority = 400001)]
 public class CustomItemServiceRPK45(
     ISptLogger<CustomItemServiceRPK45> logger,
     CustomItemService customItemService) : IOnLoad
@@ -80,7 +80,7 @@ public class CustomItemServiceRPK45(
     }
 }
 
-[Injectable(InjectionType.Scoped, null, 2147483647, TypePriority = 400001)]
+[Injectable(InjectionType.Scoped, null, int.MaxValue, TypePriority = 400001)]
 public class CustomItemServiceRPK45SmallMag(
     ISptLogger<CustomItemServiceRPK45SmallMag> logger,
     CustomItemService customItemService) : IOnLoad
@@ -143,7 +143,7 @@ public class CustomItemServiceRPK45SmallMag(
     }
 }
 
-[Injectable(InjectionType.Scoped, null, 2147483647, TypePriority = 400001)]
+[Injectable(InjectionType.Scoped, null, int.MaxValue, TypePriority = 400001)]
 public class CustomItemServiceRPK45SmallMagClassic(
     ISptLogger<CustomItemServiceRPK45SmallMagClassic> logger,
     CustomItemService customItemService) : IOnLoad
@@ -206,7 +206,7 @@ public class CustomItemServiceRPK45SmallMagClassic(
     }
 }
 
-[Injectable(InjectionType.Scoped, null, 2147483647, TypePriority = 400001)]
+[Injectable(InjectionType.Scoped, null, int.MaxValue, TypePriority = 400001)]
 public class CustomItemServiceRPK45LargeMag(
     ISptLogger<CustomItemServiceRPK45LargeMag> logger,
     CustomItemService customItemService) : IOnLoad
@@ -269,7 +269,7 @@ public class CustomItemServiceRPK45LargeMag(
     }
 }
 
-[Injectable(InjectionType.Scoped, null, 2147483647, TypePriority = 400001)]
+[Injectable(InjectionType.Scoped, null, int.MaxValue, TypePriority = 400001)]
 public class CustomItemServiceRPK45Barrel(
     ISptLogger<CustomItemServiceRPK45Barrel> logger,
     CustomItemService customItemService) : IOnLoad

@@ -10,7 +10,7 @@ using SPTarkov.Server.Core.DI;
 namespace _ObreNex;
 
 
-[Injectable(InjectionType.Scoped, null, 2147483647, TypePriority = 400001)]
+[Injectable(InjectionType.Scoped, null, int.MaxValue, TypePriority = 400001)]
 public class CustomItemServiceVPO102Mag(ISptLogger<CustomItemServiceVPO102Mag> logger, CustomItemService customItemService) : IOnLoad
 {
     public Task OnLoad()
