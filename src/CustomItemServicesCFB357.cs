@@ -18,7 +18,7 @@ public class CustomItemServiceCFB357(
 {
     public Task OnLoad()
     {
-        var cFB357 = new NewItemFromCloneDetails
+        var cfb357 = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.MARKSMANRIFLE_KELTEC_RFB_762X51_RIFLE,
             ParentId = "5447b6194bdc2d67278b4567",
@@ -73,7 +73,7 @@ public class CustomItemServiceCFB357(
             },
         };
 
-        customItemService.CreateItemFromClone(cFB357);
+        customItemService.CreateItemFromClone(cfb357);
         return Task.CompletedTask;
     }
 }

@@ -18,7 +18,7 @@ public class CustomItemServiceRPK45(
 {
     public Task OnLoad()
     {
-        var rPK45Upper = new NewItemFromCloneDetails
+        var rpk45 = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.MACHINEGUN_RPK16_545X39_LIGHT_MACHINE_GUN,
             ParentId = "5447bed64bdc2d97278b4568",
@@ -75,7 +75,7 @@ public class CustomItemServiceRPK45(
             },
         };
 
-        customItemService.CreateItemFromClone(rPK45Upper);
+        customItemService.CreateItemFromClone(rpk45);
         return Task.CompletedTask;
     }
 }
@@ -87,7 +87,7 @@ public class CustomItemServiceRPK45SmallMag(
 {
     public Task OnLoad()
     {
-        var rPK45SmallMag = new NewItemFromCloneDetails
+        var rpk45SmallMag = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.MAGAZINE_545X39_6L26_45RND,
             ParentId = "5448bc234bdc2d3c308b4569",
@@ -138,7 +138,7 @@ public class CustomItemServiceRPK45SmallMag(
             },
         };
 
-        customItemService.CreateItemFromClone(rPK45SmallMag);
+        customItemService.CreateItemFromClone(rpk45SmallMag);
         return Task.CompletedTask;
     }
 }
@@ -150,7 +150,7 @@ public class CustomItemServiceRPK45SmallMagClassic(
 {
     public Task OnLoad()
     {
-        var rPK45SmallMagClassic = new NewItemFromCloneDetails
+        var rpk45SmallMagClassic = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.MAGAZINE_545X39_6L18_45RND,
             ParentId = "5448bc234bdc2d3c308b4569",
@@ -201,7 +201,7 @@ public class CustomItemServiceRPK45SmallMagClassic(
             },
         };
 
-        customItemService.CreateItemFromClone(rPK45SmallMagClassic);
+        customItemService.CreateItemFromClone(rpk45SmallMagClassic);
         return Task.CompletedTask;
     }
 }
@@ -213,7 +213,7 @@ public class CustomItemServiceRPK45LargeMag(
 {
     public Task OnLoad()
     {
-        var rPK45LargeMag = new NewItemFromCloneDetails
+        var rpk45LargeMag = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.MAGAZINE_545X39_RPK16_DRUM_95RND,
             ParentId = "5448bc234bdc2d3c308b4569",
@@ -264,7 +264,7 @@ public class CustomItemServiceRPK45LargeMag(
             },
         };
 
-        customItemService.CreateItemFromClone(rPK45LargeMag);
+        customItemService.CreateItemFromClone(rpk45LargeMag);
         return Task.CompletedTask;
     }
 }
@@ -276,7 +276,7 @@ public class CustomItemServiceRPK45Barrel(
 {
     public Task OnLoad()
     {
-        var rPK45Barrel = new NewItemFromCloneDetails
+        var rpk45Barrel = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.BARREL_RPK16_545X39_22_INCH,
             ParentId = "555ef6e44bdc2de9068b457e",
@@ -326,7 +326,7 @@ public class CustomItemServiceRPK45Barrel(
             },
         };
 
-        customItemService.CreateItemFromClone(rPK45Barrel);
+        customItemService.CreateItemFromClone(rpk45Barrel);
         return Task.CompletedTask;
     }
 }

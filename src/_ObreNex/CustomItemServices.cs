@@ -25,7 +25,7 @@ namespace _ObreNex
 
         public Task OnLoad()
         {
-            var fiveFiveSixUpperCloneDetails = new NewItemFromCloneDetails
+            var bearM4UpperCloneDetails = new NewItemFromCloneDetails
             {
                 ItemTplToClone = ItemTpl.RECEIVER_AR15_NOVESKE_GEN3_556X45_UPPER,
                 ParentId = "55818a304bdc2db5418b457d",
@@ -48,7 +48,7 @@ namespace _ObreNex
                 },
             };
 
-            fiveFiveSixUpperCloneDetails.OverrideProperties = new TemplateItemProperties()
+            bearM4UpperCloneDetails.OverrideProperties = new TemplateItemProperties()
             {
                 Slots = new HashSet<Slot>
                 {
@@ -269,7 +269,7 @@ namespace _ObreNex
                 }
             };
 
-            _customItemService.CreateItemFromClone(fiveFiveSixUpperCloneDetails);
+            _customItemService.CreateItemFromClone(bearM4UpperCloneDetails);
             return Task.CompletedTask;
         }
     }
@@ -289,7 +289,7 @@ namespace _ObreNex
 
         public Task OnLoad()
         {
-            var fiveFiveSixSmallMagCloneDetails = new NewItemFromCloneDetails
+            var bearM4SmallMagCloneDetails = new NewItemFromCloneDetails
             {
                 ItemTplToClone = ItemTpl.MAGAZINE_556X45_GEN_M3_WINDOW_30RND,
                 ParentId = "5448bc234bdc2d3c308b4569",
@@ -312,7 +312,7 @@ namespace _ObreNex
                 },
             };
 
-            fiveFiveSixSmallMagCloneDetails.OverrideProperties = new TemplateItemProperties()
+            bearM4SmallMagCloneDetails.OverrideProperties = new TemplateItemProperties()
             {
                 Cartridges = new HashSet<Slot>
                 {
@@ -350,7 +350,7 @@ namespace _ObreNex
                 },
             };
 
-            _customItemService.CreateItemFromClone(fiveFiveSixSmallMagCloneDetails);
+            _customItemService.CreateItemFromClone(bearM4SmallMagCloneDetails);
             return Task.CompletedTask;
         }
     }
@@ -370,7 +370,7 @@ namespace _ObreNex
 
         public Task OnLoad()
         {
-            var fiveFiveSixLargeMagCloneDetails = new NewItemFromCloneDetails
+            var bearM4LargeMagCloneDetails = new NewItemFromCloneDetails
             {
                 ItemTplToClone = ItemTpl.MAGAZINE_556X45_AR_CMAG_100RND,
                 ParentId = "5448bc234bdc2d3c308b4569",
@@ -392,7 +392,7 @@ namespace _ObreNex
                     },
                 },
             };
-            fiveFiveSixLargeMagCloneDetails.OverrideProperties = new TemplateItemProperties()
+            bearM4LargeMagCloneDetails.OverrideProperties = new TemplateItemProperties()
             {
                 Cartridges = new HashSet<Slot>
                 {
@@ -430,7 +430,7 @@ namespace _ObreNex
                 },
             };
 
-            _customItemService.CreateItemFromClone(fiveFiveSixLargeMagCloneDetails);
+            _customItemService.CreateItemFromClone(bearM4LargeMagCloneDetails);
             return Task.CompletedTask;
         }
     }

@@ -13,7 +13,7 @@ public class CustomItemServiceAriellaKnife(ISptLogger<CustomItemServiceAriellaKn
 {
     public Task OnLoad()
     {
-        NewItemFromCloneDetails NewItemDetailSuppressor = new NewItemFromCloneDetails
+        NewItemFromCloneDetails newItemDetails = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.KNIFE_BARS_A2607_DAMASCUS,
             ParentId = "5447e1d04bdc2dff2f8b4567",
@@ -45,7 +45,7 @@ public class CustomItemServiceAriellaKnife(ISptLogger<CustomItemServiceAriellaKn
                 KnifeHitStabDam = 1000
             }
         };
-        customItemService.CreateItemFromClone(NewItemDetailSuppressor);
+        customItemService.CreateItemFromClone(newItemDetails);
         return Task.CompletedTask;
     }
 }

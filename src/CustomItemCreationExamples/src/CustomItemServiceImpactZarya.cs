@@ -13,7 +13,7 @@ public class CustomItemServiceImpactZarya(ISptLogger<CustomItemServiceImpactZary
 {
     public Task OnLoad()
     {
-        NewItemFromCloneDetails NewItemDetailSuppressor = new NewItemFromCloneDetails
+        NewItemFromCloneDetails newItemDetails = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.GRENADE_ZARYA_STUN,
             ParentId = "543be6564bdc2df4348b4568",
@@ -41,7 +41,7 @@ public class CustomItemServiceImpactZarya(ISptLogger<CustomItemServiceImpactZary
                 CanSellOnRagfair = true
             }
         };
-        customItemService.CreateItemFromClone(NewItemDetailSuppressor);
+        customItemService.CreateItemFromClone(newItemDetails);
         return Task.CompletedTask;
     }
 }

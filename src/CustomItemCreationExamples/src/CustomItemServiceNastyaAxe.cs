@@ -13,7 +13,7 @@ public class CustomItemServiceNastyaAxe(ISptLogger<CustomItemServiceNastyaAxe> l
 {
     public Task OnLoad()
     {
-        NewItemFromCloneDetails NewItemDetailSuppressor = new NewItemFromCloneDetails
+        NewItemFromCloneDetails newItemDetails = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.KNIFE_KIBA_ARMS_TACTICAL_TOMAHAWK,
             ParentId = "5447e1d04bdc2dff2f8b4567",
@@ -45,7 +45,7 @@ public class CustomItemServiceNastyaAxe(ISptLogger<CustomItemServiceNastyaAxe> l
                 KnifeHitStabDam = 750
             }
         };
-        customItemService.CreateItemFromClone(NewItemDetailSuppressor);
+        customItemService.CreateItemFromClone(newItemDetails);
         return Task.CompletedTask;
     }
 }

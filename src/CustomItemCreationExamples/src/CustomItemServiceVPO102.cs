@@ -15,7 +15,7 @@ public class CustomItemServiceVPO102(ISptLogger<CustomItemServiceVPO102> logger,
 {
     public Task OnLoad()
     {
-        NewItemFromCloneDetails NewItemDetailSuppressor = new NewItemFromCloneDetails
+        NewItemFromCloneDetails newItemDetails = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.ASSAULTCARBINE_MOLOT_ARMS_VPO101_VEPRHUNTER_762X51_CARBINE,
             ParentId = "5447b5fc4bdc2d87278b4567",
@@ -84,7 +84,7 @@ public class CustomItemServiceVPO102(ISptLogger<CustomItemServiceVPO102> logger,
                 WeapFireType = ["single", "fullauto"]
             }
         };
-        customItemService.CreateItemFromClone(NewItemDetailSuppressor);
+        customItemService.CreateItemFromClone(newItemDetails);
         return Task.CompletedTask;
     }
 }

@@ -15,7 +15,7 @@ public class CustomItemServiceVPO102Mag(ISptLogger<CustomItemServiceVPO102Mag> l
 {
     public Task OnLoad()
     {
-        NewItemFromCloneDetails NewItemDetailSuppressor = new NewItemFromCloneDetails
+        NewItemFromCloneDetails newItemDetails = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.MAGAZINE_762X51_VPO101_5RND,
             ParentId = "5448bc234bdc2d3c308b4569",
@@ -76,7 +76,7 @@ public class CustomItemServiceVPO102Mag(ISptLogger<CustomItemServiceVPO102Mag> l
                 DurabilityBurnModificator = 0.95
             }
         };
-        customItemService.CreateItemFromClone(NewItemDetailSuppressor);
+        customItemService.CreateItemFromClone(newItemDetails);
         return Task.CompletedTask;
     }
 }

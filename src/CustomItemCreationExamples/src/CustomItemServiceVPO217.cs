@@ -15,7 +15,7 @@ public class CustomItemServiceVPO217(ISptLogger<CustomItemServiceVPO217> logger,
 {
     public Task OnLoad()
     {
-        NewItemFromCloneDetails NewItemDetailSuppressor = new NewItemFromCloneDetails
+        NewItemFromCloneDetails newItemDetails = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.SNIPERRIFLE_MOLOT_ARMS_VPO215_GORNOSTAY_366_TKM_BOLTACTION_RIFLE,
             ParentId = "5447b6254bdc2dc3278b4568",
@@ -79,7 +79,7 @@ public class CustomItemServiceVPO217(ISptLogger<CustomItemServiceVPO217> logger,
                 BaseMalfunctionChance = 0.005
             }
         };
-        customItemService.CreateItemFromClone(NewItemDetailSuppressor);
+        customItemService.CreateItemFromClone(newItemDetails);
         return Task.CompletedTask;
     }
 }

@@ -15,7 +15,7 @@ public class CustomItemServiceVPO217Mag(ISptLogger<CustomItemServiceVPO217Mag> l
 {
     public Task OnLoad()
     {
-        NewItemFromCloneDetails NewItemDetailSuppressor = new NewItemFromCloneDetails
+        NewItemFromCloneDetails newItemDetails = new NewItemFromCloneDetails
         {
             ItemTplToClone = ItemTpl.MAGAZINE_366TKM_VPO215_4RND,
             ParentId = "5448bc234bdc2d3c308b4569",
@@ -77,7 +77,7 @@ public class CustomItemServiceVPO217Mag(ISptLogger<CustomItemServiceVPO217Mag> l
                 DurabilityBurnModificator = 0.95
             }
         };
-        customItemService.CreateItemFromClone(NewItemDetailSuppressor);
+        customItemService.CreateItemFromClone(newItemDetails);
         return Task.CompletedTask;
     }
 }
