@@ -49,7 +49,7 @@ public class ModTests
         ("CustomItemServiceAKMNS939LargeMag", "698e6b8be5b41e09df651228", "5448bc234bdc2d3c308b4569", "5b5f754a86f774094242f19b", 6000, 6000, "AKMNS 9x39mm 75 Round Magazine"),
         ("CustomItemServiceToz545", "698a707869d65f535346e7a7", "5447b6254bdc2dc3278b4568", "5b5f798886f77447ed5636b5", 6000, 6000, "TOZ-545 545x39mm Survival Rifle"),
         ("CustomItemServiceToz545Mag", "698a748269d65f535346e7a8", "5448bc234bdc2d3c308b4569", "5b5f754a86f774094242f19b", 1000, 1000, "TOZ-545 5.45x39mm 3-Round Magazine"),
-        ("CustomItemServiceTomilastrustedcomrade", "698901b7a6cdcf1b0706293a", "5447e1d04bdc2dff2f8b4567", "5b5f7a0886f77409407a7f96", 125000, 125000, "Teldatra's Dovernnyy Tovarishch"),
+        ("CustomItemServiceTomilasTrustedComrade", "698901b7a6cdcf1b0706293a", "5447e1d04bdc2dff2f8b4567", "5b5f7a0886f77409407a7f96", 125000, 125000, "Teldatra's Dovernnyy Tovarishch"),
     ];
 
     [Fact]

@@ -8,8 +8,8 @@ using SPTarkov.DI.Annotations;
 namespace _ObreNex;
 
 [Injectable(TypePriority = 400001)]
-public class CustomItemServiceTomilastrustedcomrade(
-    ISptLogger<CustomItemServiceTomilastrustedcomrade> logger,
+public class CustomItemServiceTomilasTrustedComrade(
+    ISptLogger<CustomItemServiceTomilasTrustedComrade> logger,
     CustomItemService customItemService) : IOnLoad
 {
     public Task OnLoad()
